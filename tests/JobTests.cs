@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -74,7 +75,7 @@ public class JobTests
 	{
 		var wheels = HR_Wheels.Instance;
 		Assert.Same(wheels, HR_Wheels.Instance);
-		Assert.Equal(new[] { true, false, false }, System.Linq.Enumerable.Select(wheels.wheels, w => w.unlocked));
-		Assert.Equal(new[] { 0, 5000, 12000 }, System.Linq.Enumerable.Select(wheels.wheels, w => w.price));
+		Assert.Equal(new[] { true, false, false }, wheels.wheels.Select(w => w.unlocked));
+		Assert.Equal(new[] { 0, 5000, 12000 }, wheels.wheels.Select(w => w.price));
 	}
 }
