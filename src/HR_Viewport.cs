@@ -10,7 +10,7 @@ public class HR_Viewport : MonoBehaviour {
         if (!target)
         {
             // The marker only starts following on the next frame, after a car has been found.
-            target = FindObjectOfType<RCC_CarControllerV3>().transform;
+            target = FindObjectOfType<RCC_CarControllerV3>()?.transform;
             return;
         }
 

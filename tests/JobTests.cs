@@ -11,11 +11,15 @@ public class JobTests
 	[Fact]
 	public void MarkerStandsBesideTheCar()
 	{
+		// No car yet: the marker waits for one.
+		var early = new GameObject().AddComponent<HR_Viewport>();
+		Program.Run(0.02f);
 		var marker = Program.Road();
 		Program.Run(0.02f);
 		Assert.Equal(0, marker.transform.position.x);
 		Program.Run(0.02f);
 		Assert.Equal(1240.6f, marker.transform.position.x, 0.1f);
+		Assert.Equal(1240.6f, early.transform.position.x, 0.1f);
 		marker.leftSide = true;
 		Program.Run(0.02f);
 		Assert.Equal(1053.5f, marker.transform.position.x, 0.1f);
