@@ -53,7 +53,7 @@ public class MouseOrbitScript : MonoBehaviour
             // Both branches ease toward the goal each frame, so the camera keeps settling and
             // follows a moving target after a drag ends.
             transform.rotation = Quaternion.Lerp(transform.rotation, rotation, lerpSpeed * Time.deltaTime);
-            transform.position = Vector3.Lerp(transform.transform.position, position, lerpSpeed * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, position, lerpSpeed * Time.deltaTime);
         }
         else
         {
@@ -61,7 +61,7 @@ public class MouseOrbitScript : MonoBehaviour
             rotation = Quaternion.Euler(y, x, 0);
             position = rotation * new Vector3(0.0f, 0.0f, -distance) + target.position;
             transform.rotation = Quaternion.Lerp(transform.rotation, rotation, lerpSpeed * Time.deltaTime);
-            transform.position = Vector3.Lerp(transform.transform.position, position, lerpSpeed * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, position, lerpSpeed * Time.deltaTime);
         }
 
 
