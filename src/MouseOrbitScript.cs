@@ -80,8 +80,7 @@ public class MouseOrbitScript : MonoBehaviour
     {
         // Uses the first EventTrigger found in the scene; if none exists, adding the entries
         // throws.
-        EventTrigger camTouchHold = FindObjectOfType
-        <EventTrigger>();
+        EventTrigger camTouchHold = FindObjectOfType<EventTrigger>();
         EventTrigger.Entry onDrag = new EventTrigger.Entry();
         EventTrigger.Entry onEndDrag = new EventTrigger.Entry();
         onDrag.eventID = EventTriggerType.Drag;
